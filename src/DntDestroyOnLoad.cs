@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class DntDestroyOnLoad : MonoBehaviour 
+{
+	void Awake() 
+	{
+		// don't destory bw scenes.
+		DontDestroyOnLoad(gameObject);
+	}
+}
