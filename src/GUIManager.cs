@@ -44,6 +44,7 @@ public class GUIManager : MonoBehaviour
 		enabledLineText.text        = SlotManager.instance.noOfLinesSelected.ToString();
 		
 		ChangeLineInfoToTotalBet();
+		AppsFlyerHandler.gameStartEvent(Game.getGameName (Game.currentTheme));
 	}	
 		
     internal void ChangeLineInfoToTotalBet(){

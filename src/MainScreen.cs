@@ -69,6 +69,7 @@ public class MainScreen : MonoBehaviour
 			if( rate >= rateMeCount )
 			{
 				rate = 0;
+				ShowRateMePanel();
 			}
 			
 			PlayerPrefs.SetInt("rateme",rate);			
@@ -108,8 +109,7 @@ public class MainScreen : MonoBehaviour
 	public void OnThemeButtonPressed( Transform ThemeButton )
 	{
 		int ThemeIndex = -1;		
-		int.TryParse(ThemeButton.name.Split('_')[2], out ThemeIndex);
-		if(ThemeIndex != -1)
+		if(int.TryParse(ThemeButton.name.Split('_')[2], out ThemeIndex))
 		{			
 			iTween.PunchScale(ThemeButton.gameObject, new Vector3(0.2f,0.2f,0.2f),1f);
 			SoundFxManager.instance.buttonTapSound.Play();

@@ -28,10 +28,8 @@ public class MainScreen_New : MonoBehaviour
 	{
 		int themeIndex = -1;
 		// Reads the third '_'-separated part of the button name, so names need at least three
-		// parts or indexing throws. A failed parse sets themeIndex to 0, not -1, so the check
-		// below does not catch it.
-		int.TryParse( ThemeButton.name.Split('_')[2], out themeIndex );
-		if(themeIndex != -1 )
+		// parts or indexing throws.
+		if(int.TryParse( ThemeButton.name.Split('_')[2], out themeIndex ))
 		{
 			iTween.PunchScale(ThemeButton.gameObject, new Vector3(0.2f , 0.2f, 0.2f ), 1.0f );
 			SoundFxManager.instance.buttonTapSound.Play();

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class SoundFxManager : MonoBehaviour 
+{
+	public static SoundFxManager instance;
+
+	public AudioSource buttonTapSound;
+	public AudioSource specialPopupSound;
+	public AudioSource MaxLineButtonSound;
+
+	void Awake()
+	{
+		instance = this;
+	}
+}
