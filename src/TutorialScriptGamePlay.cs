@@ -4,18 +4,14 @@ public class TutorialScriptGamePlay : MonoBehaviour
 {
 	public static TutorialScriptGamePlay instance;
 
-	public GameObject payTableButton;
-	private Vector3 payTableButtonPosition;
-
 	void Awake()
 	{
 		instance = this;
-		payTableButtonPosition = payTableButton.transform.localPosition;
 	}
 
+	// no tutorial moves the pay table button in this game .
 	internal void ResetPayTableButtonPosition()
 	{
-		payTableButton.transform.localPosition = payTableButtonPosition;
 	}
 
 	internal void EnableTutorail()
