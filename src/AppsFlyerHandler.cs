@@ -26,7 +26,8 @@ public class AppsFlyerHandler : MonoBehaviour
         AppsFlyer.init("YOUR_APPSFLYER_DEV_KEY");
         AppsFlyer.loadConversionData("AppsFlyerHandler");
 
-        PlayerPrefs.SetInt("isJustInstall", 0);
+        if (!PlayerPrefs.HasKey("isJustInstall"))
+            PlayerPrefs.SetInt("isJustInstall", 0);
     }
 
 
@@ -62,12 +63,12 @@ public class AppsFlyerHandler : MonoBehaviour
     public static void endGameEvent(string gameType)
     {
         Dictionary<string, string> eventValues = new Dictionary<string, string>();
-        AppsFlyer.trackRichEvent("Game Session " + gameType, eventValues);
+        AppsFlyer.trackRichEvent("Game Session End " + gameType, eventValues);
         Dictionary<string, string> eventValues2 = new Dictionary<string, string>();
-        AppsFlyer.trackRichEvent("Game Session", eventValues2);
+        AppsFlyer.trackRichEvent("Game Session End", eventValues2);
 
-        FirebaseHandler.Ins.FirebaseLogEvent("game_session_" + gameType);
-        FirebaseHandler.Ins.FirebaseLogEvent("game_session");
+        FirebaseHandler.Ins.FirebaseLogEvent("game_session_end_" + gameType);
+        FirebaseHandler.Ins.FirebaseLogEvent("game_session_end");
     }
 
 

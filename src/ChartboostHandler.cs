@@ -76,6 +76,7 @@ public class ChartboostHandler : MonoBehaviour
 		Chartboost.didCacheRewardedVideo -= didCacheRewardedVideo;
 		Chartboost.shouldDisplayRewardedVideo -= shouldDisplayRewardedVideo;
 		Chartboost.didCompleteRewardedVideo -= didCompleteRewardedVideo;
+		Chartboost.willDisplayVideo -= willDisplayVideo;
 	}
 		
 	

@@ -3,12 +3,12 @@ using UnityEngine.UI;
 
 public class MainMenuPopup : MonoBehaviour 
 {
-	public string textFormat;
+	public string textFormat = "Reach {0} credit to unlock this theme";
 
 	public Text textPopup;
 	public void ShowPopup(int credit)
 	{
-		textPopup.text = string.Format ("Reach {0} credit to unlock this theme", credit);
+		textPopup.text = string.Format (textFormat, credit);
 
 		//Make a popup
 		transform.GetChild (0).localScale = Vector3.zero;

@@ -22,6 +22,7 @@ public class PayTablePopupScript : MonoBehaviour
     {
         instance = this;
         // Each opening restarts at page 0 with only Next shown.
+        iTween.Defaults.easeType = iTween.EaseType.easeOutExpo;
         iTween.MoveTo(this.gameObject, iTween.Hash("position", Vector3.zero, "time", 1f, "islocal", true));
         PreviousUiButtonGo.SetActive(false);
         NextUiButtonGo.SetActive(true);

@@ -236,6 +236,7 @@ namespace UnityEngine
 				foreach (string[] pair in File.ReadAllLines(path).Select(l => l.Split('\t'))) values[pair[0]] = int.Parse(pair[1]);
 		}
 		public static int GetInt(string key, int defaultValue = 0) { return values.TryGetValue(key, out int value) ? value : defaultValue; }
+		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void SetInt(string key, int value) { values[key] = value; Save(); }
 		public static void DeleteAll() { values.Clear(); Save(); }
 		public static void Save() { if (file != null) File.WriteAllLines(file, values.Select(v => v.Key + "\t" + v.Value)); }

@@ -25,6 +25,9 @@ public class JobTests
 		Host.Run(2f);
 		Assert.Contains("App Installed", AppsFlyer.events);
 		Assert.Contains("app_installed", FirebaseAnalytics.events);
+		Menu(("isJustInstall", 1));
+		Host.Run(2f);
+		Assert.DoesNotContain("App Installed", AppsFlyer.events);
 	}
 
 	[Fact]
@@ -179,7 +182,8 @@ public class JobTests
 		GameScreen();
 		Click("Back");
 		Assert.Equal("Main Menu", Application.loadedLevelName);
-		Assert.Equal(2, AppsFlyer.events.FindAll(e => e == "Game Session Classic").Count);
+		Assert.Single(AppsFlyer.events.FindAll(e => e == "Game Session Classic"));
+		Assert.Contains("Game Session End Classic", AppsFlyer.events);
 		Click("btn_theme_1");
 		Host.Run(1f);
 		Host.Press(KeyCode.Escape);
