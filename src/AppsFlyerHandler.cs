@@ -33,9 +33,7 @@ public class AppsFlyerHandler : MonoBehaviour
 
     public static void installEvent()
     {
-        int dida = PlayerPrefs.GetInt("isJustInstall");
-
-        if (dida == 0)
+        if (PlayerPrefs.GetInt("isJustInstall") == 0)
         {
             PlayerPrefs.SetInt("isJustInstall", 1);
             Dictionary<string, string> eventValues = new Dictionary<string, string>();
@@ -74,8 +72,8 @@ public class AppsFlyerHandler : MonoBehaviour
 
     public static void ClickOnPupupAd(string _eventName)
     {
-        Dictionary<string, string> eventValues2 = new Dictionary<string, string>();
-        AppsFlyer.trackRichEvent(_eventName, eventValues2);
+        Dictionary<string, string> eventValues = new Dictionary<string, string>();
+        AppsFlyer.trackRichEvent(_eventName, eventValues);
 
         FirebaseHandler.Ins.FirebaseLogEvent(_eventName);
     }
@@ -83,8 +81,8 @@ public class AppsFlyerHandler : MonoBehaviour
 
     public static void clickOnPurchaseCart()
     {
-        Dictionary<string, string> eventValues2 = new Dictionary<string, string>();
-        AppsFlyer.trackRichEvent("Click on purchase cart", eventValues2);
+        Dictionary<string, string> eventValues = new Dictionary<string, string>();
+        AppsFlyer.trackRichEvent("Click on purchase cart", eventValues);
 
         FirebaseHandler.Ins.FirebaseLogEvent("click_on_purchase_cart");
     }
@@ -94,8 +92,8 @@ public class AppsFlyerHandler : MonoBehaviour
     {
         Dictionary<string, string> eventValues = new Dictionary<string, string>();
         AppsFlyer.trackRichEvent("Purchase " + coin , eventValues);
-        Dictionary<string, string> eventValues3 = new Dictionary<string, string>();
-        AppsFlyer.trackRichEvent("Purchase", eventValues3);
+        Dictionary<string, string> eventValues2 = new Dictionary<string, string>();
+        AppsFlyer.trackRichEvent("Purchase", eventValues2);
 
         FirebaseHandler.Ins.FirebaseLogEvent("purchase_" + coin);
         FirebaseHandler.Ins.FirebaseLogEvent("purchase");
@@ -106,8 +104,8 @@ public class AppsFlyerHandler : MonoBehaviour
     {
         Dictionary<string, string> eventValues = new Dictionary<string, string>();
         AppsFlyer.trackRichEvent("Purchase " + purchaseEvent, eventValues);
-        Dictionary<string, string> eventValues3 = new Dictionary<string, string>();
-        AppsFlyer.trackRichEvent("Purchase", eventValues3);
+        Dictionary<string, string> eventValues2 = new Dictionary<string, string>();
+        AppsFlyer.trackRichEvent("Purchase", eventValues2);
 
         FirebaseHandler.Ins.FirebaseLogEvent("purchase_" + purchaseEvent);
         FirebaseHandler.Ins.FirebaseLogEvent("purchase");

@@ -142,25 +142,25 @@ public class InAppManager : MonoBehaviour, IStoreListener
         Debug.Log(string.Format("ProcessPurchase: PASS. Product: '{0}'", _args.purchasedProduct.definition.id));
 
         int newCoins = 0;
-        string val = _args.purchasedProduct.definition.id;
+        string productId = _args.purchasedProduct.definition.id;
 
-        if (val == coinPack1IAPIdentifier)
+        if (productId == coinPack1IAPIdentifier)
         {
             newCoins = 10000;
         }
-        else if (val == coinPack2IAPIdentifier)
+        else if (productId == coinPack2IAPIdentifier)
         {
             newCoins = 30000;
         }
-        else if (val == coinPack3IAPIdentifier)
+        else if (productId == coinPack3IAPIdentifier)
         {
             newCoins = 80000;
         }
-        else if (val == coinPack4IAPIdentifier)
+        else if (productId == coinPack4IAPIdentifier)
         {
             newCoins = 250000;
         }
-        else if (val == coinPack5IAPIdentifier)
+        else if (productId == coinPack5IAPIdentifier)
         {
             newCoins = 550000;
         }

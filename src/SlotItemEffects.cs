@@ -9,10 +9,10 @@ public class SlotItemEffects : MonoBehaviour {
 
 	}
 	/// <summary>
-	/// val 0 punches the scale, 1 grows from zero width, 2 from zero height; other values get only
+	/// effect 0 punches the scale, 1 grows from zero width, 2 from zero height; other values get only
 	/// the sound.
 	/// </summary>
-	internal void Highlight(int val)
+	internal void Highlight(int effect)
 	{
 		isHighlighting = true;
 
@@ -23,18 +23,18 @@ public class SlotItemEffects : MonoBehaviour {
 			mySlotItemScript.GetComponent<AudioSource>().Play();
 		}
 
-		if (val == 0)
+		if (effect == 0)
 		{
 			// Ease is a shared iTween default, so each branch sets its own.
 			iTween.Defaults.easeType = iTween.EaseType.easeInExpo;
 			iTween.PunchScale(gameObject, new Vector3(0.2f, 0.2f, 0.2f), 2f);
 		}
-		else if (val == 1)
+		else if (effect == 1)
 		{
 			iTween.Defaults.easeType = iTween.EaseType.easeOutExpo;
 			iTween.ScaleFrom(gameObject, new Vector3(0, transform.localScale.y, transform.localScale.z), 1f);
 		}
-		else if (val == 2)
+		else if (effect == 2)
 		{
 			iTween.Defaults.easeType = iTween.EaseType.easeOutExpo;
 			iTween.ScaleFrom(gameObject, new Vector3(transform.localScale.x,0, transform.localScale.z), 1f);
