@@ -30,7 +30,7 @@ public class GUIManager : MonoBehaviour
         instance = this;
         Game.LoadGameSettings();
 
-        Camera.main.aspect = (float)1.5;
+        Camera.main.aspect = 1.5f;
 	}
 	
 	// use this for initialization 
@@ -80,7 +80,7 @@ public class GUIManager : MonoBehaviour
 			Game.currentGameState = GameState.isReady;
 		}else{
 		
-		    GameObject theGO = (GameObject)GameObject.Instantiate( specialPackPrefeb, Vector3.zero, Quaternion.identity );
+		    GameObject.Instantiate( specialPackPrefeb, Vector3.zero, Quaternion.identity );
 			SoundFxManager.instance.specialPopupSound.Play();
 			
 		}			
@@ -322,7 +322,7 @@ public class GUIManager : MonoBehaviour
 	
 	internal void ShowPerLineWinAmount( string winAmount )
 	{
-		perLineWinText.text = winAmount.ToString();
+		perLineWinText.text = winAmount;
 	}
 	
 	
